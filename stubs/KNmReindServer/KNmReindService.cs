@@ -185,10 +185,15 @@ namespace KNmReindServer
         public int EjecutarSQL(object[] pDataIN, out object[] pDataOUT, out string pStError)
         {
             RequireLogin();
-            string command = Arg(pDataIN, 0);
-            pDataOUT = command == "" ? new object[0] : new object[] { command };
-            pStError = command == "" ? "No SQL command given" : "";
-            return command == "" ? 1 : 0;
+            if (Arg(pDataIN, 0) == "")
+            {
+                pDataOUT = new object[0];
+                pStError = "No SQL command given";
+                return 1;
+            }
+            pDataOUT = new object[] { Arg(pDataIN, 0) };
+            pStError = "";
+            return 0;
         }
 
         public int Procesar(object[] pDataIn, out object[] pDataOut, out string pStError)
