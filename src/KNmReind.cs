@@ -67,10 +67,9 @@ namespace KNmReindBD
         {
             
             Set_Appserver(g_valueA, g_valueB);
-			// Only a result of 1 counts as a failed login here. Any other value, including the 0
-			// that ProgramLogin returns after a connection failure, lets the retry continue on the
-			// new channel.
-			if (ProgramLogin(g_data_in, out g_data_out, out g_Txterror) == 1)
+			// A result of 1 is a failed login. After a connection failure ProgramLogin returns 0
+			// with the number 0 in place of the data, and that fails the retry too.
+			if (ProgramLogin(g_data_in, out g_data_out, out g_Txterror) == 1 || g_data_out is int)
 			{ 
                  System.Runtime.InteropServices.COMException nError = new System.Runtime.InteropServices.COMException(g_Txterror);
                  throw nError;              
@@ -78,7 +77,7 @@ namespace KNmReindBD
                         
         }
         /// <summary>
-        /// Replaces the channel and does not close the old one. The service contract requires a
+        /// Replaces the channel and aborts the old one. The service contract requires a
         /// session, so server-side state tied to the old session, such as the login or the chosen
         /// company, does not carry over to the new channel.
         /// </summary>
@@ -87,6 +86,10 @@ namespace KNmReindBD
             
             g_valueA = valueA;
             g_valueB = valueB;
+            if (com != null)
+            {
+                ((IClientChannel)com).Abort();
+            }
             com = new KactusDiscovery.ServiceWrapper<KNmReindBD.ServiceReference.IKNmReindWCF>(valueA, valueB).Channel;
 
         }
@@ -146,22 +149,12 @@ namespace KNmReindBD
              
                
             }
-            catch (TimeoutException)
+            catch (TimeoutException event0)
             {
-                InicializaServer();
+                // The server may already have applied the delta, so it is not sent again.
+                System.Runtime.InteropServices.COMException nError = new System.Runtime.InteropServices.COMException(event0.GetType().FullName + Message);
+                throw nError;
 
-                object retorno;
-                retorno = com.AS_ApplyUpdates(ProviderName, Delta, MaxErrors, out ErrorCount, ref OwnerData);
-
-                if (retorno == null)
-                {
-                    return System.DBNull.Value;
-                }
-                else
-                {
-                    return retorno;
-                }
-               
             }
             catch (Exception e)
             {
@@ -747,8 +740,8 @@ namespace KNmReindBD
             }
         }
         /// <summary>
-        /// Retries once after a connection failure or timeout, so the SQL command may reach the
-        /// server twice if the first call had already run.
+        /// Retries once after a connection failure. A timeout is reported to the caller and not
+        /// retried, because the command may already have run on the server.
         /// </summary>
         public int EjecutarSQL(object pDataIN, out object pDataOUT, out string pStError)
         {
@@ -783,18 +776,11 @@ namespace KNmReindBD
                 return z;
 
             }
-            catch (TimeoutException)
+            catch (TimeoutException event1)
             {
-                InicializaServer();
-                object[] myDataIn = (object[])pDataIN;
-                object[] dataTempParcial;
-
-
-                int z = com.EjecutarSQL(myDataIn, out dataTempParcial, out pStError);
-
-                pDataOUT = dataTempParcial;
-
-                return z;
+                // The server may already have run the command, so it is not sent again.
+                System.Runtime.InteropServices.COMException nError = new System.Runtime.InteropServices.COMException(event1.GetType().FullName + "  " + Message);
+                throw nError;
 
             }
             catch (Exception e)
@@ -929,7 +915,7 @@ namespace KNmReindBD
         {
 
             // A faulted channel must be aborted, because calling Close on it throws. Only the
-            // current channel is released, and channels replaced by Set_Appserver are not closed.
+            // current channel is released, since Set_Appserver aborts the channels it replaces.
             if (com != null)
             {
                 if (((IClientChannel)com).State == CommunicationState.Faulted)

@@ -148,16 +148,28 @@ namespace KNmReindBD.Tests
         }
 
         [Fact]
-        public void LostConnection_RetryingCallsLogInAgain_OthersReportInactivity()
+        public void LostConnection_ReadsLogInAgain_WritesAndOthersReportInactivity()
         {
             Login();
             RestartHost();
-            object data;
+            int count, errors;
+            object owner = "o", parameters = "", data;
             string error;
-            Assert.Equal(0, server.EjecutarSQL(new object[] { "SELECT 1" }, out data, out error));
+            server.AS_GetRecords("pedidos", -1, out count, 0, null, ref parameters, ref owner);
+            Assert.Equal(0, count);
 
+            // A write that timed out may have reached the server, so it is not sent again.
             RestartHost();
-            COMException e = Assert.Throws<COMException>(() => server.Generic(new object[] { "consulta" }, out data));
+            COMException e = Assert.Throws<COMException>(() => server.AS_ApplyUpdates("pedidos", "P01", 0, out errors, ref owner));
+            Assert.Contains("El tiempo de inactividad ha sido superado", e.Message);
+            Login();
+            RestartHost();
+            e = Assert.Throws<COMException>(() => server.EjecutarSQL(new object[] { "SELECT 1" }, out data, out error));
+            Assert.Contains("El tiempo de inactividad ha sido superado", e.Message);
+
+            Login();
+            RestartHost();
+            e = Assert.Throws<COMException>(() => server.Generic(new object[] { "consulta" }, out data));
             Assert.Contains("El tiempo de inactividad ha sido superado", e.Message);
         }
 
