@@ -149,10 +149,10 @@ namespace KNmReindBD
              
                
             }
-            catch (TimeoutException event0)
+            catch (TimeoutException exepcionGenerada)
             {
                 // The server may already have applied the delta, so it is not sent again.
-                System.Runtime.InteropServices.COMException nError = new System.Runtime.InteropServices.COMException(event0.GetType().FullName + Message);
+                System.Runtime.InteropServices.COMException nError = new System.Runtime.InteropServices.COMException(exepcionGenerada.GetType().FullName + Message);
                 throw nError;
 
             }
@@ -286,9 +286,9 @@ namespace KNmReindBD
                
 
             }
-            catch (TimeoutException event0)
+            catch (TimeoutException exepcionGenerada)
             {
-                System.Runtime.InteropServices.COMException nError = new System.Runtime.InteropServices.COMException(event0.GetType().FullName + Message);
+                System.Runtime.InteropServices.COMException nError = new System.Runtime.InteropServices.COMException(exepcionGenerada.GetType().FullName + Message);
                 throw nError;
 
             }
@@ -320,9 +320,9 @@ namespace KNmReindBD
                 return com.AS_GetProviderNames();
                
             }
-            catch (TimeoutException event0)
+            catch (TimeoutException exepcionGenerada)
             {
-                System.Runtime.InteropServices.COMException nError = new System.Runtime.InteropServices.COMException(event0.GetType().FullName + Message);
+                System.Runtime.InteropServices.COMException nError = new System.Runtime.InteropServices.COMException(exepcionGenerada.GetType().FullName + Message);
                 throw nError;
 
             }
@@ -355,9 +355,9 @@ namespace KNmReindBD
                 return com.AS_GetParams(ProviderName, ref OwnerData);
                
             }
-            catch (TimeoutException event0)
+            catch (TimeoutException exepcionGenerada)
             {
-                System.Runtime.InteropServices.COMException nError = new System.Runtime.InteropServices.COMException(event0.GetType().FullName + Message);
+                System.Runtime.InteropServices.COMException nError = new System.Runtime.InteropServices.COMException(exepcionGenerada.GetType().FullName + Message);
                 throw nError;
 
             }
@@ -392,9 +392,9 @@ namespace KNmReindBD
                 return com.AS_RowRequest(ProviderName, Row, RequestType, ref OwnerData);
                
             }
-            catch (TimeoutException event0)
+            catch (TimeoutException exepcionGenerada)
             {
-                System.Runtime.InteropServices.COMException nError = new System.Runtime.InteropServices.COMException(event0.GetType().FullName + Message);
+                System.Runtime.InteropServices.COMException nError = new System.Runtime.InteropServices.COMException(exepcionGenerada.GetType().FullName + Message);
                 throw nError;
 
             }
@@ -434,9 +434,9 @@ namespace KNmReindBD
                 throw nError;
 
             }
-            catch (TimeoutException event0)
+            catch (TimeoutException exepcionGenerada)
             {
-                System.Runtime.InteropServices.COMException nError = new System.Runtime.InteropServices.COMException(event0.GetType().FullName + Message);
+                System.Runtime.InteropServices.COMException nError = new System.Runtime.InteropServices.COMException(exepcionGenerada.GetType().FullName + Message);
                 throw nError;
 
             }
@@ -546,9 +546,9 @@ namespace KNmReindBD
                 throw nError;                
 
             }
-            catch (TimeoutException event0)
+            catch (TimeoutException exepcionGenerada)
             {
-                System.Runtime.InteropServices.COMException nError = new System.Runtime.InteropServices.COMException(event0.GetType().FullName + Message);
+                System.Runtime.InteropServices.COMException nError = new System.Runtime.InteropServices.COMException(exepcionGenerada.GetType().FullName + Message);
                 throw nError;
 
             }
@@ -578,15 +578,15 @@ namespace KNmReindBD
                 throw nError;
 
             }
-            catch (CommunicationException event0)
+            catch (CommunicationException exepcionGenerada)
             {
-                System.Runtime.InteropServices.COMException nError = new System.Runtime.InteropServices.COMException(event0.GetType().FullName + "  " + Message);
+                System.Runtime.InteropServices.COMException nError = new System.Runtime.InteropServices.COMException(exepcionGenerada.GetType().FullName + "  " + Message);
                 throw nError;
 
             }
-            catch (TimeoutException event1)
+            catch (TimeoutException exepcionGenerada)
             {
-                System.Runtime.InteropServices.COMException nError = new System.Runtime.InteropServices.COMException(event1.GetType().FullName + "  " + Message);
+                System.Runtime.InteropServices.COMException nError = new System.Runtime.InteropServices.COMException(exepcionGenerada.GetType().FullName + "  " + Message);
                 throw nError;
 
             }
@@ -610,15 +610,15 @@ namespace KNmReindBD
                 throw nError;
 
             }
-            catch (CommunicationException event0)
+            catch (CommunicationException exepcionGenerada)
             {
-                System.Runtime.InteropServices.COMException nError = new System.Runtime.InteropServices.COMException(event0.GetType().FullName + "  " + Message);
+                System.Runtime.InteropServices.COMException nError = new System.Runtime.InteropServices.COMException(exepcionGenerada.GetType().FullName + "  " + Message);
                 throw nError;
 
             }
-            catch (TimeoutException event1)
+            catch (TimeoutException exepcionGenerada)
             {
-                System.Runtime.InteropServices.COMException nError = new System.Runtime.InteropServices.COMException(event1.GetType().FullName + "  " + Message);
+                System.Runtime.InteropServices.COMException nError = new System.Runtime.InteropServices.COMException(exepcionGenerada.GetType().FullName + "  " + Message);
                 throw nError;
 
             }
@@ -651,15 +651,15 @@ namespace KNmReindBD
                 throw nError;
 
             }
-            catch (CommunicationException event0)
+            catch (CommunicationException exepcionGenerada)
             {
-                System.Runtime.InteropServices.COMException nError = new System.Runtime.InteropServices.COMException(event0.GetType().FullName + "  " + Message);
+                System.Runtime.InteropServices.COMException nError = new System.Runtime.InteropServices.COMException(exepcionGenerada.GetType().FullName + "  " + Message);
                 throw nError;
 
             }
-            catch (TimeoutException event1)
+            catch (TimeoutException exepcionGenerada)
             {
-                System.Runtime.InteropServices.COMException nError = new System.Runtime.InteropServices.COMException(event1.GetType().FullName + "  " + Message);
+                System.Runtime.InteropServices.COMException nError = new System.Runtime.InteropServices.COMException(exepcionGenerada.GetType().FullName + "  " + Message);
                 throw nError;
 
             }
@@ -686,15 +686,15 @@ namespace KNmReindBD
                 throw nError;
 
             }
-            catch (CommunicationException event0)
+            catch (CommunicationException exepcionGenerada)
             {
-                System.Runtime.InteropServices.COMException nError = new System.Runtime.InteropServices.COMException(event0.GetType().FullName + "  " + Message);
+                System.Runtime.InteropServices.COMException nError = new System.Runtime.InteropServices.COMException(exepcionGenerada.GetType().FullName + "  " + Message);
                 throw nError;
 
             }
-            catch (TimeoutException event1)
+            catch (TimeoutException exepcionGenerada)
             {
-                System.Runtime.InteropServices.COMException nError = new System.Runtime.InteropServices.COMException(event1.GetType().FullName + "  " + Message);
+                System.Runtime.InteropServices.COMException nError = new System.Runtime.InteropServices.COMException(exepcionGenerada.GetType().FullName + "  " + Message);
                 throw nError;
 
             }
@@ -720,15 +720,15 @@ namespace KNmReindBD
                 throw nError;
 
             }
-            catch (CommunicationException event0)
+            catch (CommunicationException exepcionGenerada)
             {
-                System.Runtime.InteropServices.COMException nError = new System.Runtime.InteropServices.COMException(event0.GetType().FullName + "  " + Message);
+                System.Runtime.InteropServices.COMException nError = new System.Runtime.InteropServices.COMException(exepcionGenerada.GetType().FullName + "  " + Message);
                 throw nError;
 
             }
-            catch (TimeoutException event1)
+            catch (TimeoutException exepcionGenerada)
             {
-                System.Runtime.InteropServices.COMException nError = new System.Runtime.InteropServices.COMException(event1.GetType().FullName + "  " + Message);
+                System.Runtime.InteropServices.COMException nError = new System.Runtime.InteropServices.COMException(exepcionGenerada.GetType().FullName + "  " + Message);
                 throw nError;
 
             }
@@ -776,10 +776,10 @@ namespace KNmReindBD
                 return z;
 
             }
-            catch (TimeoutException event1)
+            catch (TimeoutException exepcionGenerada)
             {
                 // The server may already have run the command, so it is not sent again.
-                System.Runtime.InteropServices.COMException nError = new System.Runtime.InteropServices.COMException(event1.GetType().FullName + "  " + Message);
+                System.Runtime.InteropServices.COMException nError = new System.Runtime.InteropServices.COMException(exepcionGenerada.GetType().FullName + "  " + Message);
                 throw nError;
 
             }
