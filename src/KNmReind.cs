@@ -256,20 +256,20 @@ namespace KNmReindBD
         /// </summary>
         public object AS_DataRequest(string ProviderName, object Data)
         {
-            object[] aa;
+            object[] myData;
             if (!(Data is System.DBNull))
             {
-                aa = (object[])Data;
+                myData = (object[])Data;
             }
             else
             {
-                aa = new object[1];
-                aa[0] = "";
+                myData = new object[1];
+                myData[0] = "";
             }
 
             try
             {
-                return com.AS_DataRequest(ProviderName, aa);
+                return com.AS_DataRequest(ProviderName, myData);
             }
             catch (FaultException exepcionGenerada)
             {
@@ -282,7 +282,7 @@ namespace KNmReindBD
             {
 
                 InicializaServer();
-                return com.AS_DataRequest(ProviderName, aa);
+                return com.AS_DataRequest(ProviderName, myData);
                
 
             }
@@ -675,9 +675,7 @@ namespace KNmReindBD
             try
             {
                 object[] myDataIn = (object[])pDataIN;
-                int z = com.GenerarRMT(myDataIn);
-
-                return z;
+                return com.GenerarRMT(myDataIn);
             }
             catch (FaultException e)
             {
@@ -750,11 +748,11 @@ namespace KNmReindBD
                 object[] myDataIn = (object[])pDataIN;
                 object[] dataTempParcial;
 
-                int z = com.EjecutarSQL(myDataIn, out dataTempParcial, out pStError);
+                int retorno = com.EjecutarSQL(myDataIn, out dataTempParcial, out pStError);
 
                 pDataOUT = dataTempParcial;
 
-                return z;
+                return retorno;
             }
             catch (FaultException exepcionGenerada)
             {
@@ -769,11 +767,11 @@ namespace KNmReindBD
                 object[] myDataIn = (object[])pDataIN;
                 object[] dataTempParcial;
 
-                int z = com.EjecutarSQL(myDataIn, out dataTempParcial, out pStError);
+                int retorno = com.EjecutarSQL(myDataIn, out dataTempParcial, out pStError);
 
                 pDataOUT = dataTempParcial;
 
-                return z;
+                return retorno;
 
             }
             catch (TimeoutException exepcionGenerada)
@@ -797,11 +795,11 @@ namespace KNmReindBD
                 object[] myDataIn = (object[])pDataIn;
                 object[] dataTempParcial;
 
-                int x = com.Procesar(myDataIn, out dataTempParcial, out pStError);
+                int retorno = com.Procesar(myDataIn, out dataTempParcial, out pStError);
 
                 pDataOut = dataTempParcial;
                
-                return x;
+                return retorno;
 
             }
             catch (FaultException exepcionGenerada)
@@ -847,12 +845,12 @@ namespace KNmReindBD
                 object[] myDataIn = (object[])pDataIn;
                 object[] dataTempParcial;
 
-                int x = com.Progreso(myDataIn, out dataTempParcial, out pStError);
+                int retorno = com.Progreso(myDataIn, out dataTempParcial, out pStError);
 
                 pDataOut = dataTempParcial;
 
                
-                return x;
+                return retorno;
 
             }
             catch (FaultException exepcionGenerada)
@@ -870,10 +868,10 @@ namespace KNmReindBD
                 object[] myDataIn = (object[])pDataIn;
                 object[] dataTempParcial;
 
-                int x = com.Progreso(myDataIn, out dataTempParcial, out pStError);
+                int retorno = com.Progreso(myDataIn, out dataTempParcial, out pStError);
                 pDataOut = dataTempParcial;
 
-                return x;
+                return retorno;
 
                 
                
@@ -886,11 +884,11 @@ namespace KNmReindBD
                 object[] myDataIn = (object[])pDataIn;
                 object[] dataTempParcial;
 
-                int x = com.Progreso(myDataIn, out dataTempParcial, out pStError);
+                int retorno = com.Progreso(myDataIn, out dataTempParcial, out pStError);
 
                 pDataOut = dataTempParcial;
 
-                return x;
+                return retorno;
 
 
             }
