@@ -448,7 +448,7 @@ namespace KNmReindBD
         }
         #endregion
 
-        #region IKNmReindWCF Miembros
+        #region Members of IKNmReind
          
 
         /// <summary>
